@@ -1,0 +1,76 @@
+using Microsoft.AspNetCore.Mvc;
+using GALREVAN.Framework.ApiUtils.Controllers;
+using GALREVAN.Framework.ApiUtils.Responses;
+using GALREVAN.SWarehouse.ExtendBusiness.BroadcastMessages;
+using GALREVAN.SWarehouse.ExtendBusiness.Cache;
+using GALREVAN.SWarehouse.ExtendBusiness.StatusChanges;
+using GALREVAN.SWarehouse.ExtendBusiness.StockQuant.Report;
+using GALREVAN.SWarehouse.Models.Stock.StockQuant;
+using System;
+using System.Threading.Tasks;
+using GALREVAN.SWarehouse.ExtendBusiness.Models;
+
+namespace GALREVAN.SWarehouse.StockExtendApis.Controllers
+{
+    /// <summary>
+    /// Report endpoints for stock quantities; each reads the application id from the request
+    /// context.
+    /// </summary>
+    [ApiVersion("1.0")]
+    [Route("v{api-version:apiVersion}/stock-quants")]
+    [Route("api/v{api-version:apiVersion}/stock-quants")]
+    [ApiController]
+    public class StockQuantExtendController : ApiControllerBase
+    {
+        private readonly IStockQuantReportService _stockQuantReportService;
+
+        public StockQuantExtendController(IStockQuantReportService stockQuantReportService, Framework.ApiUtils.Utils.IHttpRequestHelper httpRequestHelper, Microsoft.Extensions.Logging.ILogger<ApiControllerBase> logger) : base(httpRequestHelper, logger)
+        {
+            _stockQuantReportService = stockQuantReportService;
+        }
+
+        /// <summary>
+        /// Fills the report data for the application; it returns true once the service call
+        /// completes without throwing.
+        /// </summary>
+        [HttpPut("report/insert")]
+        [ProducesResponseType(typeof(bool), 200)]
+        public async Task<IActionResult> InsertDataStockQuantsReport()
+        {
+            return await ExecuteFunction(async (user, applicationId) =>
+            {
+                // applicationId.Value throws when no application id came with the request; unlike
+                // the other controllers there is no fallback to the user's application.
+                await _stockQuantReportService.InsertDataStockQuantsReport(applicationId.Value);
+
+                return true;
+            });
+        }
+
+        [HttpGet("report/by-object")]
+        [ProducesResponseType(typeof(ResponseObject<ResponseList<StockQuantReportByObjectResponseModel>>), 200)]
+        public async Task<IActionResult> GetAllStockQuantsReportByObject()
+        {
+            return await ExecuteFunction(async (user, applicationId) =>
+            {
+                // Same requirement for an application id as the insert endpoint; the service
+                // result is returned as is.
+                var result = await _stockQuantReportService.GetAllStockQuantsReportByObject(applicationId.Value);
+
+                return result;
+            });
+        }
+
+        [HttpGet("report/by-location")]
+        [ProducesResponseType(typeof(ResponseObject<ResponseList<StockQuantReportByLocationResponseModel>>), 200)]
+        public async Task<IActionResult> GetAllStockQuantsReportByLocation()
+        {
+            return await ExecuteFunction(async (user, applicationId) =>
+            {
+                var result = await _stockQuantReportService.GetAllStockQuantsReportByLocation(applicationId.Value);
+
+                return result;
+            });
+        }
+    }
+}
