@@ -1,9 +1,6 @@
 using Microsoft.AspNetCore.Mvc;
 using GALREVAN.Framework.ApiUtils.Controllers;
 using GALREVAN.Framework.ApiUtils.Responses;
-using GALREVAN.SWarehouse.ExtendBusiness.BroadcastMessages;
-using GALREVAN.SWarehouse.ExtendBusiness.Cache;
-using GALREVAN.SWarehouse.ExtendBusiness.StatusChanges;
 using GALREVAN.SWarehouse.ExtendBusiness.StockQuant.Report;
 using GALREVAN.SWarehouse.Models.Stock.StockQuant;
 using System;

@@ -5,7 +5,6 @@ using GALREVAN.Framework.Business;
 using GALREVAN.SWarehouse.Business.ModelFactories;
 using GALREVAN.SWarehouse.Business.Stock.StockQuant;
 using GALREVAN.SWarehouse.Business.Stock.StockQuantPackage;
-using GALREVAN.SWarehouse.Models.Stock;
 using GALREVAN.SWarehouse.Models.Stock.StockQuant;
 using GALREVAN.SWarehouse.Models.Stock.StockQuantPackage;
 using System;

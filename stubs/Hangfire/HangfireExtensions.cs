@@ -1,0 +1,23 @@
+// Stand-in for the maker's Hangfire setup: in-memory storage, a server, and a dashboard at /hangfire open to every caller.
+using Hangfire;
+using Hangfire.Dashboard;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.Extensions.Configuration;
+using Microsoft.Extensions.DependencyInjection;
+using System;
+
+namespace GALREVAN.Framework.Hangfire;
+
+public static class HangfireExtensions
+{
+    public static IServiceCollection RegisterHangfireComponents(this IServiceCollection services, IConfiguration config)
+    {
+        services.AddHangfire(configuration => configuration.UseInMemoryStorage());
+        return services.AddHangfireServer();
+    }
+
+    public static IApplicationBuilder UseNoAuthorizedHangfireDashboard(this IApplicationBuilder app)
+    {
+        return app.UseHangfireDashboard("/hangfire", new DashboardOptions { Authorization = Array.Empty<IDashboardAuthorizationFilter>() });
+    }
+}

@@ -1,0 +1,45 @@
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Storage;
+using System.Net;
+using System.Threading.Tasks;
+using Xunit;
+
+namespace GALREVAN.SWarehouse.StockExtendApis.Tests;
+
+[Collection("Warehouse")]
+public class StartupTests
+{
+    private readonly WarehouseFixture _fixture;
+
+    public StartupTests(WarehouseFixture fixture)
+    {
+        _fixture = fixture;
+    }
+
+    [Fact]
+    public void StartOnNewDatabaseCreatesTables()
+    {
+        using var context = _fixture.CreateContext();
+        Assert.True(context.GetService<IRelationalDatabaseCreator>().HasTables());
+    }
+
+    [Fact]
+    public async Task SwaggerListsVersionedRoutesOfEveryAction()
+    {
+        var client = _fixture.Factory.CreateClient();
+        var json = await client.GetStringAsync("/swagger/v1/swagger.json");
+        Assert.Contains("/v{api-version}/stock-locations/generate-children", json);
+        Assert.Contains("/v{api-version}/stock-quants/report/by-location", json);
+        Assert.Contains("/api/v{api-version}/stock-quant-packages/{id}/details", json);
+        Assert.Contains("/v{api-version}/stock-quant-package/{id}/items/many", json);
+        Assert.Equal(HttpStatusCode.OK, (await client.GetAsync("/swagger/index.html")).StatusCode);
+    }
+
+    [Fact]
+    public async Task HangfireDashboardOpensWithoutSignIn()
+    {
+        var response = await _fixture.Factory.CreateClient().GetAsync("/hangfire");
+        Assert.Equal(HttpStatusCode.OK, response.StatusCode);
+        Assert.Contains("Hangfire Dashboard", await response.Content.ReadAsStringAsync());
+    }
+}
