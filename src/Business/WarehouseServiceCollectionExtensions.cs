@@ -1,6 +1,7 @@
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
+using GALREVAN.SWarehouse.Business.Stock.StockLocation;
 using GALREVAN.SWarehouse.Entities;
 
 namespace GALREVAN.SWarehouse.Business;
@@ -16,6 +17,7 @@ public static class WarehouseServiceCollectionExtensions
         }
         services.AddSingleton(options);
         services.AddScoped<WarehouseDbContext>();
+        services.AddScoped<IStockLocationService, StockLocationService>();
         return services;
     }
 }

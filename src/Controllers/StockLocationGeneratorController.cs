@@ -49,8 +49,7 @@ namespace GALREVAN.SWarehouse.StockExtendApis.Controllers
                     : model.NumberOfZ == 0
                         ? (long)model.NumberOfX * model.NumberOfY
                         : (long)model.NumberOfX * model.NumberOfY * model.NumberOfZ);
-                // Exactly 70 is still allowed even though the message says "less than 70".
-                if (numberLocation > 70)
+                if (numberLocation >= 70)
                 {
                     throw new ArgumentException("TooMuchGeneratorRequest. Number of created stock should be less than 70.");
                 }
