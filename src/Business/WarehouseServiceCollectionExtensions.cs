@@ -1,7 +1,10 @@
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
+using GALREVAN.SWarehouse.Business.ModelFactories;
 using GALREVAN.SWarehouse.Business.Stock.StockLocation;
+using GALREVAN.SWarehouse.Business.Stock.StockQuant;
+using GALREVAN.SWarehouse.Business.Stock.StockQuantPackage;
 using GALREVAN.SWarehouse.Entities;
 
 namespace GALREVAN.SWarehouse.Business;
@@ -18,6 +21,9 @@ public static class WarehouseServiceCollectionExtensions
         services.AddSingleton(options);
         services.AddScoped<WarehouseDbContext>();
         services.AddScoped<IStockLocationService, StockLocationService>();
+        services.AddScoped<IStockQuantService, StockQuantService>();
+        services.AddScoped<IStockQuantPackageService, StockQuantPackageService>();
+        services.AddScoped<IStockQuantModelFactory, StockQuantModelFactory>();
         return services;
     }
 }
