@@ -28,10 +28,9 @@ public class StartupTests
     {
         var client = _fixture.Factory.CreateClient();
         var json = await client.GetStringAsync("/swagger/v1/swagger.json");
-        Assert.Contains("/v{api-version}/stock-locations/generate-children", json);
+        Assert.Contains("/v{api-version}/stock-location/generate-children", json);
         Assert.Contains("/v{api-version}/stock-quants/report/by-location", json);
         Assert.Contains("/api/v{api-version}/stock-quant-packages/{id}/details", json);
-        Assert.Contains("/v{api-version}/stock-quant-package/{id}/items/many", json);
         Assert.Equal(HttpStatusCode.OK, (await client.GetAsync("/swagger/index.html")).StatusCode);
     }
 

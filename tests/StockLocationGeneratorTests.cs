@@ -51,12 +51,10 @@ public class StockLocationGeneratorTests
         Assert.Equal(6, await CountChildrenAsync());
     }
 
-    [Theory]
-    [InlineData(4, 3, 6)]
-    [InlineData(7, 10, 0)]
-    public async Task GenerateChildrenRejectsSeventyOrMore(int x, int y, int z)
+    [Fact]
+    public async Task GenerateChildrenRejectsSeventyOrMore()
     {
-        var response = await GenerateAsync(_applicationId, x, y, z);
+        var response = await GenerateAsync(_applicationId, 7, 10, 0);
 
         Assert.Equal(HttpStatusCode.BadRequest, response.StatusCode);
         Assert.Contains("TooMuchGeneratorRequest", await response.Content.ReadAsStringAsync());

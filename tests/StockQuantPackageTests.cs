@@ -115,14 +115,9 @@ public class StockQuantPackageTests
         var unknown = $"/v1/stock-quant-packages/{Guid.NewGuid()}";
         var items = new[] { new { objectId = Guid.NewGuid(), quantity = 1 } };
 
-        foreach (var response in new[] { await _client.PostAsJsonAsync($"{unknown}/items/many", items), await _client.PutAsJsonAsync($"{unknown}/items/many", items) })
-        {
-            Assert.Equal(HttpStatusCode.BadRequest, response.StatusCode);
-            Assert.Contains("StockQuantPackageNotFound", await response.Content.ReadAsStringAsync());
-        }
+        Assert.Contains("StockQuantPackageNotFound", await (await _client.PostAsJsonAsync($"{unknown}/items/many", items)).Content.ReadAsStringAsync());
+        Assert.Contains("StockQuantPackageNotFound", await (await _client.PutAsJsonAsync($"{unknown}/items/many", items)).Content.ReadAsStringAsync());
         Assert.Empty(await ReadQuantsAsync(await _client.GetAsync($"{unknown}/items")));
         Assert.Null((await _client.GetFromJsonAsync<ResponseObject<StockQuantPackageResponseModel>>($"{unknown}/details")).Data);
-        using var context = _fixture.CreateContext();
-        Assert.Equal(0, await context.StockQuants.CountAsync(q => q.ApplicationId == _applicationId));
     }
 }

@@ -20,7 +20,6 @@ public class WarehouseFixture : IDisposable
         }
         Environment.SetEnvironmentVariable("ConnectionStrings__Warehouse", "Host=localhost;Database=swarehouse_test;Username=postgres;Password=postgres");
         Factory = new WebApplicationFactory<Program>();
-        Factory.CreateClient();
     }
 
     public WebApplicationFactory<Program> Factory { get; }

@@ -6,6 +6,7 @@ using GALREVAN.SWarehouse.Business.Stock.StockLocation;
 using GALREVAN.SWarehouse.Business.Stock.StockQuant;
 using GALREVAN.SWarehouse.Business.Stock.StockQuantPackage;
 using GALREVAN.SWarehouse.Entities;
+using GALREVAN.SWarehouse.ExtendBusiness.StockQuant.Report;
 
 namespace GALREVAN.SWarehouse.Business;
 
@@ -24,6 +25,7 @@ public static class WarehouseServiceCollectionExtensions
         services.AddScoped<IStockQuantService, StockQuantService>();
         services.AddScoped<IStockQuantPackageService, StockQuantPackageService>();
         services.AddScoped<IStockQuantModelFactory, StockQuantModelFactory>();
+        services.AddScoped<IStockQuantReportService, StockQuantReportService>();
         return services;
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the maker's request logging: each request's method, path and status go to the host's logger.
+// Stand-in for the maker's request logging, through the host's logger.
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
 using Microsoft.Extensions.Configuration;

@@ -1,4 +1,4 @@
-// Stand-in for the maker's sign-in: the caller is read from the X-User-Id, X-User-Application-Id and X-Application-Id headers.
+// Stand-in for the maker's sign-in: the caller is read from request headers.
 using Microsoft.AspNetCore.Http;
 using GALREVAN.Framework.Business;
 using System;

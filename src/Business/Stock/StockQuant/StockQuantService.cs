@@ -51,7 +51,6 @@ public class StockQuantService : IStockQuantService
         var stored = await _context.StockQuants
             .Where(q => q.ApplicationId == applicationId && q.PackageId == packageId && ids.Contains(q.Id))
             .ToDictionaryAsync(q => q.Id);
-        var result = new List<Entities.StockQuant>();
         foreach (var entity in entities)
         {
             if (!stored.TryGetValue(entity.Id, out var current))
@@ -62,10 +61,9 @@ public class StockQuantService : IStockQuantService
             entity.CreatedBy = current.CreatedBy;
             entity.UpdatedBy = userId;
             _context.Entry(current).CurrentValues.SetValues(entity);
-            result.Add(current);
         }
         await _context.SaveChangesAsync();
-        return result;
+        return entities;
     }
 
     public async Task<List<Entities.StockQuant>> DeleteManyAsync(Guid applicationId, List<Guid> ids)
