@@ -1,5 +1,6 @@
 using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Storage;
+using System.IO;
 using System.Net;
 using System.Threading.Tasks;
 using Xunit;
@@ -35,10 +36,11 @@ public class StartupTests
     }
 
     [Fact]
-    public async Task HangfireDashboardOpensWithoutSignIn()
+    public async Task HangfireDashboardOpensToLocalCallersOnly()
     {
-        var response = await _fixture.Factory.CreateClient().GetAsync("/hangfire");
-        Assert.Equal(HttpStatusCode.OK, response.StatusCode);
-        Assert.Contains("Hangfire Dashboard", await response.Content.ReadAsStringAsync());
+        var local = await _fixture.Factory.Server.SendAsync(c => { c.Request.Path = "/hangfire"; c.Connection.RemoteIpAddress = IPAddress.Loopback; });
+        var remote = await _fixture.Factory.Server.SendAsync(c => c.Request.Path = "/hangfire");
+        Assert.Equal((200, 401), (local.Response.StatusCode, remote.Response.StatusCode));
+        Assert.Contains("Hangfire Dashboard", await new StreamReader(local.Response.Body).ReadToEndAsync());
     }
 }

@@ -36,9 +36,7 @@ namespace GALREVAN.SWarehouse.StockExtendApis.Controllers
         {
             return await ExecuteFunction(async (user, applicationId) =>
             {
-                // applicationId.Value throws when no application id came with the request; unlike
-                // the other controllers there is no fallback to the user's application.
-                await _stockQuantReportService.InsertDataStockQuantsReport(applicationId.Value);
+                await _stockQuantReportService.InsertDataStockQuantsReport(applicationId ?? user.ApplicationId);
 
                 return true;
             });
@@ -50,9 +48,8 @@ namespace GALREVAN.SWarehouse.StockExtendApis.Controllers
         {
             return await ExecuteFunction(async (user, applicationId) =>
             {
-                // Same requirement for an application id as the insert endpoint; the service
-                // result is returned as is.
-                var result = await _stockQuantReportService.GetAllStockQuantsReportByObject(applicationId.Value);
+                // The service result is returned as is.
+                var result = await _stockQuantReportService.GetAllStockQuantsReportByObject(applicationId ?? user.ApplicationId);
 
                 return result;
             });
@@ -64,7 +61,7 @@ namespace GALREVAN.SWarehouse.StockExtendApis.Controllers
         {
             return await ExecuteFunction(async (user, applicationId) =>
             {
-                var result = await _stockQuantReportService.GetAllStockQuantsReportByLocation(applicationId.Value);
+                var result = await _stockQuantReportService.GetAllStockQuantsReportByLocation(applicationId ?? user.ApplicationId);
 
                 return result;
             });

@@ -1,10 +1,8 @@
-// Stand-in for the maker's Hangfire setup: in-memory storage, a server, and a dashboard at /hangfire open to every caller.
+// Stand-in for the maker's Hangfire setup: in-memory storage, a server, and a dashboard at /hangfire with Hangfire's default check (local callers only).
 using Hangfire;
-using Hangfire.Dashboard;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
-using System;
 
 namespace GALREVAN.Framework.Hangfire;
 
@@ -18,6 +16,6 @@ public static class HangfireExtensions
 
     public static IApplicationBuilder UseNoAuthorizedHangfireDashboard(this IApplicationBuilder app)
     {
-        return app.UseHangfireDashboard("/hangfire", new DashboardOptions { Authorization = Array.Empty<IDashboardAuthorizationFilter>() });
+        return app.UseHangfireDashboard("/hangfire");
     }
 }
