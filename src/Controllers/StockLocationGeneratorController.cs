@@ -113,8 +113,7 @@ namespace GALREVAN.SWarehouse.StockExtendApis.Controllers
                 }
 
                 // All children are saved in one call, after the whole list is built.
-                var result = await _stockLocationService.SaveAsync(appId, stockLocations, user.UserId);
-                return result;
+                return await _stockLocationService.SaveAsync(appId, stockLocations, user.UserId);
             });
         }
 

@@ -48,10 +48,7 @@ namespace GALREVAN.SWarehouse.StockExtendApis.Controllers
         {
             return await ExecuteFunction(async (user, applicationId) =>
             {
-                // The service result is returned as is.
-                var result = await _stockQuantReportService.GetAllStockQuantsReportByObject(applicationId ?? user.ApplicationId);
-
-                return result;
+                return await _stockQuantReportService.GetAllStockQuantsReportByObject(applicationId ?? user.ApplicationId);
             });
         }
 
@@ -61,9 +58,7 @@ namespace GALREVAN.SWarehouse.StockExtendApis.Controllers
         {
             return await ExecuteFunction(async (user, applicationId) =>
             {
-                var result = await _stockQuantReportService.GetAllStockQuantsReportByLocation(applicationId ?? user.ApplicationId);
-
-                return result;
+                return await _stockQuantReportService.GetAllStockQuantsReportByLocation(applicationId ?? user.ApplicationId);
             });
         }
     }

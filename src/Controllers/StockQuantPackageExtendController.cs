@@ -43,8 +43,7 @@ namespace GALREVAN.SWarehouse.StockExtendApis.Controllers
                 var appId = applicationId ?? actor.ApplicationId;
                 // Passes true to the service's third argument, which the item endpoints below
                 // leave out.
-                var model = await _stockQuantPackageService.FindAsync(appId, id, true);
-                return model;
+                return await _stockQuantPackageService.FindAsync(appId, id, true);
             });
         }
 
@@ -63,8 +62,7 @@ namespace GALREVAN.SWarehouse.StockExtendApis.Controllers
                     PackageId = id
                 };
                 var entities = await _stockQuantService.ListAllAsync(appId, filter);
-                var models = await _stockQuantModelFactory.ConvertEntityToModel(entities);
-                return models;
+                return await _stockQuantModelFactory.ConvertEntityToModel(entities);
             });
         }
 
@@ -93,8 +91,7 @@ namespace GALREVAN.SWarehouse.StockExtendApis.Controllers
                 var entities = await _stockQuantModelFactory.ConvertModelToEntity(models);
                 // Saves as new quants, using the overload without the package id.
                 var result = await _stockQuantService.SaveAsync(appId, entities, actor.UserId);
-                var resultModel = await _stockQuantModelFactory.ConvertEntityToModel(result);
-                return resultModel;
+                return await _stockQuantModelFactory.ConvertEntityToModel(result);
             });
         }
 
@@ -120,8 +117,7 @@ namespace GALREVAN.SWarehouse.StockExtendApis.Controllers
                 // Uses the save overload that also receives the package id, unlike the add
                 // endpoint.
                 var result = await _stockQuantService.SaveAsync(appId, id, entities, actor.UserId);
-                var resultModel = await _stockQuantModelFactory.ConvertEntityToModel(result);
-                return resultModel;
+                return await _stockQuantModelFactory.ConvertEntityToModel(result);
             });
         }
 
@@ -136,8 +132,7 @@ namespace GALREVAN.SWarehouse.StockExtendApis.Controllers
                 // Deletes by quant ids alone; the package in the route is not looked up and is not
                 // passed to the service.
                 var result = await _stockQuantService.DeleteManyAsync(appId, quantIds);
-                var resultModel = await _stockQuantModelFactory.ConvertEntityToModel(result);
-                return resultModel;
+                return await _stockQuantModelFactory.ConvertEntityToModel(result);
             });
         }
 
